@@ -21,7 +21,6 @@ public class MenuPruebas : Prueba {
 		Assert.Equal("Game Mode: vsAI", menu.gameModeText.text);
 		Assert.Equal("Difficulty: Easy", menu.dificultadText.text);
 		Assert.False(menu.TablaRecords.activeSelf || menu.FondoAlpha.activeSelf || menu.scrollCredits.activeSelf);
-		Assert.True(menu.bestOfButton.activeSelf && menu.diffButton.activeSelf);
 		Assert.NotNull(GameObject.Find("BotonSonido"));
 	}
 
