@@ -126,9 +126,12 @@ public class PartidaPruebas : Prueba {
 		Menu();
 		Jugar();
 		Animator animador = Script<Animator>("Player1");
-		Ordenes("key D", "frames 1");
+		Ordenes("key D", "key D");
 		Assert.Equal(8, Cuerpo("Player1").velocity.x, 3);
 		Assert.Contains("animWalking", animador.flags);
+		Ordenes("frames 2");
+		Assert.Equal(0, Cuerpo("Player1").velocity.x);
+		Assert.DoesNotContain("animWalking", animador.flags);
 		Ordenes("click Player1 moveLeft");
 		Assert.Equal(-8, Cuerpo("Player1").velocity.x, 3);
 		Ordenes("click Player1 stop");

@@ -35,6 +35,7 @@ namespace UnityEngine {
 			PlayerPrefs.valores.Clear();
 			pendiente = null;
 			quit = false;
+			Input.previas.Clear();
 		}
 
 		//Registra una escena en el orden del build.
@@ -105,6 +106,7 @@ namespace UnityEngine {
 				Call(b, "FixedUpdate");
 			foreach (MonoBehaviour b in scripts)
 				Call(b, "Update");
+			Input.previas = new HashSet<KeyCode>(Input.keys);
 			foreach (Rutina r in rutinas.ToList()) {
 				if (r.dueno.destroyed)
 					rutinas.Remove(r);
@@ -179,6 +181,8 @@ namespace UnityEngine {
 	//Las teclas pulsadas durante el frame; "Jump" es la barra espaciadora.
 	public static class Input {
 		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		//Teclas pulsadas en el frame anterior.
+		internal static HashSet<KeyCode> previas = new HashSet<KeyCode>();
 
 		public static bool GetKey(KeyCode tecla) {
 			return keys.Contains(tecla);
@@ -186,6 +190,10 @@ namespace UnityEngine {
 
 		public static bool GetKeyDown(KeyCode tecla) {
 			return keys.Contains(tecla);
+		}
+
+		public static bool GetKeyUp(KeyCode tecla) {
+			return previas.Contains(tecla) && !keys.Contains(tecla);
 		}
 
 		public static bool GetButtonDown(string boton) {

@@ -40,6 +40,12 @@ public class PlayerController : MonoBehaviour {
 			
 
 
+		//Si se suelta la tecla izquierda o derecha paramos al player.
+		if (Input.GetKeyUp(KeyCode.A) || Input.GetKeyUp(KeyCode.D))
+		{
+			stop();
+		}
+
 		//Si la tecla izquierda o derecha estan pulsadas se llama a sus destinos.
 
 		if (Input.GetKey(KeyCode.A)) //Izquierda
