@@ -185,13 +185,7 @@ public class IAControllerV3 : MonoBehaviour {
 	//Método donde la IA predice a la localización a la que irá la pelota
 	private float predecir(){
 
-		float posxAntes = pelota.transform.position.x;
-
-		float posx = posxAntes;
-
-		float posxDespues = posx;
-
-		posx = posxDespues + pelota.GetComponent<Rigidbody2D>().velocity.x * Time.deltaTime * 15;
+		float posx = pelota.transform.position.x + pelota.GetComponent<Rigidbody2D>().velocity.x * Time.deltaTime * 15;
 
 		//Sumamos el radio de la pelota a la prediccion para asi que la pelota siempre la reciba en el centro
 		posx += radio / 2;
